@@ -19,13 +19,15 @@ public class LevelMenuController : MonoBehaviour {
 	int levelsUnlocked;
 	float speed=5;
 	/// <summary>
-	/// selected is a 1-based level number; the other three values are child indexes inside each
-	/// level item.
+	/// selected is a 1-based level number; the other values are child indexes inside each level
+	/// item.
 	/// </summary>
 	int selected=1,
 		selected_index=1,
 		rewardedVideo_index=2,
-		locks_index=3;
+		locks_index=3,
+		stars_index=4,
+		time_index=5;
 	bool hasChanged=true;
 
 	public GameObject UnlockPreviousLevelScreen;
@@ -82,11 +84,14 @@ public class LevelMenuController : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt("LevelsUnlocked",1);
 		}
-		// Level items are the content's children in order, so child i is level i+1.
+		// Level items are the content's children in order, so child i is level i+1; each shows
+		// its saved stars and best time.
 		contentLevels=new GameObject[content.transform.childCount];
 		for(int i=0;i<contentLevels.Length;i++)
 		{
 			contentLevels[i]=content.transform.GetChild(i).gameObject;
+			SetStars(contentLevels[i].transform.GetChild(stars_index).gameObject,i);
+			SetTime(contentLevels[i].transform.GetChild(time_index).GetComponent<Text>(),PlayerPrefs.GetInt("levelTimeValue"+(i+1).ToString()));
 		}
 		Initialize ();
 		AdsManager.ShowInterstitial(2);

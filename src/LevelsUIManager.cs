@@ -30,8 +30,8 @@ public class LevelsUIManager : MonoBehaviour {
     public  DialogScreen[]          Screens;     // List of Dialog screens
     public  Timer         _timer;
     /// <summary>
-    /// Set by WatchHealthVideo; the rewarded-video callback grants the health reward only while
-    /// this is true.
+    /// Set by WatchHealthVideo and cleared by WatchVideo; the rewarded-video callback grants the
+    /// health reward while this is true and the time reward otherwise.
     /// </summary>
     public bool isHealthReward;
     public  ResetBlink blinkPanel;    
@@ -111,21 +111,18 @@ public class LevelsUIManager : MonoBehaviour {
         ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoCompleted;
     }
 	/// <summary>
-	/// Grants only the health continue, and only when isHealthReward is set and
-	/// PluginsInitialization.isRewarded is still false. It then sets that flag, so later events
-	/// grant nothing until the flag is cleared again.
+	/// Grants the health or the time continue, and only when PluginsInitialization.isRewarded is
+	/// still false. It then sets that flag, so later events grant nothing until the flag is
+	/// cleared again.
 	/// </summary>
 	void onRewardedVideoCompleted()
 	{
 		Debug.Log ("onRewardedVideoCompletedXXX:PluginsInitialization.isRewarded:" + PluginsInitialization.isRewarded);
 		if (!PluginsInitialization.isRewarded) 
 		{
-            if(isHealthReward)
-            {
                 Debug.Log("onRewardedVideoCompleted-GP-ISS");
                 RewardedVideoComp();
                 PluginsInitialization.isRewarded = true;
-            }
 			
 		}
 	}
@@ -147,7 +144,10 @@ public class LevelsUIManager : MonoBehaviour {
     void RewardedVideoComp()
     {
 
-        GetHealthReward();
+        if (isHealthReward)
+            GetHealthReward();
+        else
+            GetReward();
       
     }
 
@@ -599,6 +599,7 @@ public class LevelsUIManager : MonoBehaviour {
     public void WatchVideo()
     {
         // Without a ConsoliAds instance the reward is granted at once, with no ad.
+        isHealthReward = false;
         if (ConsoliAds.Instance)
         {
             AdsManager.ShowRewardedVideo(5);

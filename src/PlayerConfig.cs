@@ -1,7 +1,8 @@
 /*
  * Places the player when the spawn object is enabled. In mode 1 the player name follows the chosen
  * vehicle index plus one. Mode 0 spawns at the first child, other modes at a random child, and the
- * starting point is applied only when hasPlayerStartingPoint is set. The vehicle is set last.
+ * starting point is applied only when hasPlayerStartingPoint is set. The vehicle is set last, and
+ * the camera takes the mode and look-at point of its MyVehicleViewConfig, if it has one.
  */
 using UnityEngine;
 
@@ -60,6 +61,14 @@ public class PlayerConfig : MonoBehaviour {
         
 
         m_playerController.SetVehicle(m_playerName);
+
+        // The camera follows the new player with the mode its view config asks for.
+        MyVehicleViewConfig viewConfig = m_playerController.m_player ? m_playerController.m_player.GetComponent<MyVehicleViewConfig>() : null;
+        if (viewConfig)
+        {
+            gameControllerInstance.cameraController.mode = viewConfig.mode;
+            gameControllerInstance.cameraController.target = viewConfig.lookAtPoint;
+        }
         
 	}
 }
