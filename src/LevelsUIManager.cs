@@ -120,10 +120,9 @@ public class LevelsUIManager : MonoBehaviour {
 		Debug.Log ("onRewardedVideoCompletedXXX:PluginsInitialization.isRewarded:" + PluginsInitialization.isRewarded);
 		if (!PluginsInitialization.isRewarded) 
 		{
-                Debug.Log("onRewardedVideoCompleted-GP-ISS");
-                RewardedVideoComp();
-                PluginsInitialization.isRewarded = true;
-			
+			Debug.Log("onRewardedVideoCompleted-GP-ISS");
+			RewardedVideoComp();
+			PluginsInitialization.isRewarded = true;
 		}
 	}
 
