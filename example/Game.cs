@@ -41,7 +41,7 @@ public static class Game
         {
             switch (words[0])
             {
-                case "press": Press(arg, value); break;
+                case "press": Press(arg, words.Skip(2).ToArray()); break;
                 case "set": Set(arg, value); break;
                 case "wait": Wait(Number(arg)); break;
                 case "show": Show(); break;
@@ -84,12 +84,14 @@ public static class Game
         return (component, parts.Length > 1 ? parts[1] : "");
     }
 
-    static void Press(string target, string arg)
+    /// <summary>Calls the method that takes these arguments; optional parameters left out keep their defaults.</summary>
+    static void Press(string target, string[] args)
     {
         (Component component, string name) = Find(target);
-        MethodInfo method = component.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == (arg == null ? 0 : 1))
-            ?? throw new ArgumentException("No button " + target);
-        object result = method.Invoke(component, arg == null ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) });
+        MethodInfo method = component.GetType().GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length >= args.Length
+            && m.GetParameters().Count(p => !p.IsOptional) <= args.Length) ?? throw new ArgumentException("No button " + target);
+        object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+        object result = method.Invoke(component, values);
         if (method.ReturnType != typeof(void)) Console.WriteLine(result);
     }
 

@@ -164,7 +164,7 @@ public class LevelTests
     public void RewardedVideoRestoresHealth()
     {
         Play.Level(2, 0, Play.CloseInfo);
-        LevelsUIManager.instance.SetHealth(40, 200);
+        Play.Run("press LevelsUIManager.SetHealth 40 200");
         Assert.Equal(0.2f, Play.Get<Image>("HealthBar").fillAmount, 3);
         vThirdPersonMotor motor = Play.Get<vThirdPersonMotor>("Character");
         motor.currentHealth = 0;
