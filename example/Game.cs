@@ -21,7 +21,6 @@ public static class Game
         Scenes.Register();
         Engine.Reset();
         SceneManager.LoadScene(0);
-        Wait(0.1f);
     }
 
     public static void Wait(float seconds)

@@ -1,6 +1,8 @@
 /*
  * Stand-in for Unity's scene manager (UnityEngine.SceneManagement): scenes are builders that the
- * host registers by build index. A load asked for during a frame happens at its end.
+ * host registers by build index. A load asked for during a frame happens at its end. The engine's
+ * next frame, which runs the new scene's Start, follows each load at once, so no input reaches a
+ * new scene before its Start.
  */
 using System;
 using System.Collections.Generic;
@@ -35,6 +37,7 @@ namespace UnityEngine.SceneManagement
                 active = index;
                 Debug.Log("Scene " + index + " loaded");
                 Engine.Load(scenes[index]);
+                Engine.Frame();
             }
         }
     }

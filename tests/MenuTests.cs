@@ -120,12 +120,13 @@ public class MenuTests
     [Fact]
     public void SceneControllerNavigatesAndPersists()
     {
-        Play.Start("set SceneController.currentLevel 4", "press SceneController.GotoScene 2", "press SceneController.NextScene");
+        Play.Start("press SceneController.GotoScene 2", "press SceneController.NextScene");
         Assert.Equal(3, Play.Scene);
-        Play.Run("press SceneController.PreviousScene", "press SceneController.ReloadScene");
+        Play.Run("press SceneController.PreviousScene", "set SceneController.currentLevel 4", "press SceneController.ReloadScene");
         Assert.Equal(2, Play.Scene);
+        Assert.Equal(1, SceneController.instance.currentLevel);
         SceneController first = SceneController.instance;
-        Play.Run("press SceneController.GotoScene 0", "wait 0.1");
+        Play.Run("set SceneController.currentLevel 4", "press SceneController.GotoScene 0");
         Assert.Equal(1, Play.Scene);
         Assert.Same(first, SceneController.instance);
         Assert.Single(Engine.Objects, g => g.GetComponent<SceneController>() != null);
