@@ -2,6 +2,7 @@
  * Runs an info dialogue. Enabling it pauses time, shows the shared info panel and swaps the
  * third-person camera for the info camera. It then shows its TypeText children one at a time.
  * ChangeChat hides the current line and shows the next; past the last one, nothing is shown.
+ * Each enable starts again from the first line.
  */
 using UnityEngine;
 
@@ -22,6 +23,7 @@ public class InfoController : MonoBehaviour {
 		GameController.instance.InfoCamera.SetActive(true);
 		m_typeText=GetComponentsInChildren<TypeText>(true);
 		LockChat();
+		chatIndex=-1;
 		ChangeChat();
 	}
 
@@ -35,7 +37,7 @@ public class InfoController : MonoBehaviour {
 
 	public void ChangeChat()
 	{
-		if(chatIndex>=0)
+		if(chatIndex>=0 && chatIndex<m_typeText.Length)
 			m_typeText[chatIndex].gameObject.SetActive(false);
 		chatIndex++;
 		if(chatIndex<m_typeText.Length)

@@ -2,9 +2,9 @@
  * Switches a vehicle's brake-light material, headlight object and two blinking indicator lights.
  * Blinking runs as one coroutine per light, stepping intensity by 0.1 each frame between
  * minIntensity and just over 2. A shared _indicatorType records the active mode, and each
- * coroutine loops only while it matches its own type. Switching mode or turning off therefore
- * makes older coroutines drop their light to minIntensity on their next frame. Indicator calls do
- * nothing while the object is inactive.
+ * coroutine loops only while it matches its own type. Every switch first stops the older
+ * coroutines and zeroes both lights, so a light never has two blinks stepping it. Indicator calls
+ * do nothing while the object is inactive.
  */
 using UnityEngine;
 using System.Collections;
@@ -71,7 +71,8 @@ public class LightsController : MonoBehaviour {
         // Coroutines cannot start on an inactive GameObject, hence the early return.
         if (!isGameObjectActive)
             return;
-        // Both lights are zeroed first so a light from the previous mode does not stay lit.
+        // Older blinks are stopped and both lights zeroed first, so a light from the previous mode
+        // does not stay lit.
         ResetIndicators();
 
         StartCoroutine(IndicatorBlink(IndicatorLeftLight, shouldTurnOn,IndicatorType.Left));
@@ -128,6 +129,7 @@ public class LightsController : MonoBehaviour {
 
     void ResetIndicators()
     {
+        StopAllCoroutines();
         IndicatorLeftLight.intensity = 0;
         IndicatorRightLight.intensity = 0;
     }

@@ -29,9 +29,11 @@ public class Timer : MonoBehaviour {
 
 	void OnGUI()
 	{
-		// The cast truncates, so 12.7 s left shows 00:12; after zero the value goes negative and
+		// The cast truncates, so 12.7 s left shows 00:12; after zero the value stays at 0 and
 		// TimesUp blocks repeat calls.
 		int _time = (int) (LevelTime - Time.timeSinceLevelLoad);
+		if(_time < 0)
+			_time = 0;
 		SetTime(transform.GetChild(0).gameObject.GetComponent<Text>(),_time);
 
 		if(_time <= 0 && !TimesUp)

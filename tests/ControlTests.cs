@@ -195,8 +195,9 @@ public class ControlTests
         Play.Run("press InfoController.ChangeChat");
         Assert.False(Play.Active("Line1"));
         Assert.True(Play.Active("Line2"));
-        Play.Run("press InfoController.ChangeChat");
+        Play.Run("press InfoController.ChangeChat", "press InfoController.ChangeChat");
         Assert.False(Play.Active("Line2"));
+        Assert.DoesNotContain("Error", Play.Output);
         Play.Run(Play.CloseInfo);
         Assert.False(Play.Active("InfoPanel"));
         Assert.Equal(1, Time.timeScale);
@@ -205,6 +206,9 @@ public class ControlTests
         Assert.True(Play.Active("Level1/Parking"));
         Assert.True(Play.Active("ThirdPersonCamera"));
         Assert.False(Play.Active("InfoCamera"));
+        Play.Obj("Level1/Info").SetActive(true);
+        Assert.True(Play.Active("Line1"));
+        Assert.False(Play.Active("Line2"));
     }
 
     [Fact]

@@ -210,6 +210,7 @@ public class LevelTests
         Assert.Equal((left / 60).ToString("00") + ":" + (left % 60).ToString("00"), Play.Get<Text>("Timer/Time").text);
         Play.Run("set Timer.LevelTime 1", "wait 2.5", "press LevelsUIManager.Resume", "wait 2");
         Assert.True(Play.Get<Timer>("Timer").TimesUp);
+        Assert.Equal("00:00", Play.Get<Text>("Timer/Time").text);
         Assert.False(Play.Active("TimeRewardedVideoScreen"));
     }
 
