@@ -83,7 +83,7 @@ public class LevelsUIManager : MonoBehaviour {
     /// camera-angle UI is inactive.
     /// </summary>
     public MultipleCameraAnglesUI m_multipleCameraAngles
-    { get { return GetComponentInChildren(typeof(MultipleCameraAnglesUI), false) as MultipleCameraAnglesUI;} }
+    { get { return GetComponentInChildren<MultipleCameraAnglesUI>(false);} }
 
     void Awake()
     {
@@ -559,7 +559,7 @@ public class LevelsUIManager : MonoBehaviour {
         // true.
         if(getIsScreenActive(anotherScName) || getScreenObject(anotherScName).activeInHierarchy)
         {
-            return ScName != anotherScName ? true : false;
+            return ScName != anotherScName;
         }
 
 

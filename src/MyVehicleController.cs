@@ -122,7 +122,7 @@ public class MyVehicleController : MonoBehaviour
         for (int i = 0; i < m_parent.childCount; i++)
         {
             // Only the child whose index equals the steering mode stays active.
-            m_parent.GetChild(i).gameObject.SetActive((i == steeringOptionValue) ? true : false);
+            m_parent.GetChild(i).gameObject.SetActive(i == steeringOptionValue);
         }
     }
 
