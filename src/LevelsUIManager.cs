@@ -539,17 +539,14 @@ public class LevelsUIManager : MonoBehaviour {
     {
         // True when any end-of-play screen other than ScName is flagged or visible; the checks run
         // in the order listed and stop at the first hit.
-        bool returnValue = false;
         Debug.Log("ScName:" + ScName + "is inside critical section");
-        returnValue =   checkOtherScreenActiveInHierarchy(ScreenName.LevelCompleteScreen, ScName) ||
+        return checkOtherScreenActiveInHierarchy(ScreenName.LevelCompleteScreen, ScName) ||
 			checkOtherScreenActiveInHierarchy(ScreenName.LastLevelCompleteScreen, ScName) ||
 			checkOtherScreenActiveInHierarchy(ScreenName.TimesUpScreen, ScName) ||
 			checkOtherScreenActiveInHierarchy(ScreenName.GameOverScreen, ScName) ||
 			checkOtherScreenActiveInHierarchy(ScreenName.TimeRewardedVideoScreen, ScName) ||
 			checkOtherScreenActiveInHierarchy(ScreenName.BulletRewardedVideoScreen, ScName) 
 		;
-         
-        return returnValue;
     }
 
     public bool checkOtherScreenActiveInHierarchy(ScreenName anotherScName, ScreenName ScName)
@@ -741,8 +738,7 @@ public class LevelsUIManager : MonoBehaviour {
     {
 
         // Fill is current over total, so 40 of 200 gives 0.2; total must be nonzero.
-        float healthPercent = (current) / (total);
-        healthBar.fillAmount = healthPercent;
+        healthBar.fillAmount = current / total;
     }
 
     public void ActivateVehicleUI(bool shouldEnable)

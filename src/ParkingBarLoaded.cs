@@ -3,8 +3,6 @@
  * until it reaches 0.7, about 14 frames. The script then waits for GameController's level
  * controller, calls ChangeTask and deactivates its GameObject, so the next enable starts over.
  */
-#pragma warning disable 0219
-
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;

@@ -83,11 +83,9 @@ public class ParkingController : MonoBehaviour {
 
     float GetRotation_0_360(float eulerAngles)
     {
-        float result;
-
         // Wraps into 0 to 360: 370 gives 370 - 720 = -350, then +360 = 10; -30 stays -30, then
         // 330; 30 gives -330, then 30.
-        result = eulerAngles - (Mathf.CeilToInt(eulerAngles/360))*360f;
+        float result = eulerAngles - (Mathf.CeilToInt(eulerAngles/360))*360f;
         if (result < 0)
         {
             result += 360;

@@ -57,7 +57,6 @@ public class Timer : MonoBehaviour {
 	public void ShowLevelCompleteTime()
 	{
 		Debug.Log("WHY YOU DOING THIS");
-		int levelTime=(int)Time.timeSinceLevelLoad;
 		for(int i=0;i<LevelCompletelevelTime.Length;i++)
 		{
 			Debug.Log("WISHSUSISHS");
