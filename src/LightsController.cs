@@ -130,8 +130,8 @@ public class LightsController : MonoBehaviour {
     void ResetIndicators()
     {
         StopAllCoroutines();
-        IndicatorLeftLight.intensity = 0;
-        IndicatorRightLight.intensity = 0;
+        IndicatorLeftLight.intensity = minIntensity;
+        IndicatorRightLight.intensity = minIntensity;
     }
 
     /// <summary>

@@ -205,12 +205,12 @@ public class SoundManager : MonoBehaviour
     {
         for (int c = 0; c < _AudioSources.Count; c++)					// Adjusts all AudioSources linked to SoundManager
         {
-            AudioSource aux = _AudioSources[c].m_AudioSource;
-            if (aux)													// Checks if AudioSource exists
+            AudioSource audioSource = _AudioSources[c].m_AudioSource;
+            if (audioSource)													// Checks if AudioSource exists
             {
                 // Example: maxVolume 0.6 and soundVolume 0.5 give 0.3. Entries whose source has
                 // been destroyed or left empty are skipped.
-                aux.volume = soundVolume * _AudioSources[c].maxVolume;
+                audioSource.volume = soundVolume * _AudioSources[c].maxVolume;
             }
         }
 

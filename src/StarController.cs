@@ -83,19 +83,19 @@ public class StarController : MonoBehaviour {
 
 	public void SaveStars()
 	{
-		float levelBestTime=GetComponent<LevelsController>().levelTime[levelNumber-1];
-		Debug.Log("levelBestTime:"+levelBestTime.ToString());
-		Debug.Log("levelBestTime - Time.timeSinceLevelLoad):"+(levelBestTime- Time.timeSinceLevelLoad).ToString());
+		float levelTimeLimit=GetComponent<LevelsController>().levelTime[levelNumber-1];
+		Debug.Log("levelTimeLimit:"+levelTimeLimit.ToString());
+		Debug.Log("levelTimeLimit - Time.timeSinceLevelLoad):"+(levelTimeLimit- Time.timeSinceLevelLoad).ToString());
 
 		// Example with a 100 s limit: the thresholds on remaining time are 75, 50 and 25.
 		// Finishing at 30 s leaves 70, which gives 2 stars; finishing at 80 s leaves 20, which
 		// cascades to 0. Each check needs the previous count, so a rating already lowered by a hit
 		// skips the earlier checks.
-		if((levelBestTime*3*0.25f>=(levelBestTime- Time.timeSinceLevelLoad))&& StarCount==3)
+		if((levelTimeLimit*3*0.25f>=(levelTimeLimit- Time.timeSinceLevelLoad))&& StarCount==3)
 			StarCount=2;
-		if((levelBestTime*2*0.25f>=(levelBestTime- Time.timeSinceLevelLoad))&& StarCount==2)
+		if((levelTimeLimit*2*0.25f>=(levelTimeLimit- Time.timeSinceLevelLoad))&& StarCount==2)
 			StarCount=1;
-		if((levelBestTime*1*0.25f>=(levelBestTime- Time.timeSinceLevelLoad))&& StarCount==1)
+		if((levelTimeLimit*1*0.25f>=(levelTimeLimit- Time.timeSinceLevelLoad))&& StarCount==1)
 			StarCount=0;
 
 		PlayerPrefs.SetInt("StarLevel"+SceneController.instance.currentLevel.ToString(),StarCount);
